@@ -8,7 +8,7 @@ public class DMIAPManager : MonoBehaviour {
 	public const string ProductID_Coin03					= "jumpjumpcube.coin03";
 	public const string ProductID_Coin06					= "jumpjumpcube.coin06";
 
-	private const string ProductID_NoADs 					= "jumpjumpcube.noads";
+	public const string ProductID_NoADs 					= "jumpjumpcube.noads";
 
 	protected static DMIAPManager instance 					= null;
 

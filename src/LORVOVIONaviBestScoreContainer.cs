@@ -11,6 +11,7 @@ public class LORVOVIONaviBestScoreContainer : MonoBehaviour
 		canvasGroup.alpha = 0;
 
 		scoreText = transform.Find("Score").GetComponent<LORVOVIOText>();
+		UpdateScore();
 	}
 
 	public void StartPlayBeginState () {
