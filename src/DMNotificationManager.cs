@@ -81,7 +81,7 @@ public class DMNotificationManager : MonoBehaviour {
 
 	***/
 	public void AddDailyRewardLocalNotificationIfPossible ( string saveDateKey, float dailyRewardDelay ) {
-		if (GetNotificationPermissionType () != DMNotificationPermissionType.RequestAvailable) {
+		if (GetNotificationPermissionType () != DMNotificationPermissionType.Permission) {
 			return;
 		}
 
@@ -125,7 +125,7 @@ public class DMNotificationManager : MonoBehaviour {
 		PlayerPrefs.Save ();
 
 		// Check Can Register
-		if (permissionType == DMNotificationPermissionType.RequestAvailable) {
+		if (permissionType == DMNotificationPermissionType.Permission) {
 			NPBinding.NotificationService.RegisterNotificationTypes (NotificationType.Alert | 
 				NotificationType.Badge);
 		}

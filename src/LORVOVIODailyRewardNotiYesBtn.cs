@@ -14,7 +14,7 @@ public class LORVOVIODailyRewardNotiYesBtn : MonoBehaviour
 		DMNotificationManager.Instance.SetNotificationPermissionType(DMNotificationPermissionType.Permission);
 
 		DMNotificationManager.Instance.SetTurnDailyRewardDelay("notiTurnDRD_2", true);
-		DMNotificationManager.Instance.AddDailyRewardLocalNotificationIfPossible("notiTurnDRD_2", 604800f);
+		DMNotificationManager.Instance.AddDailyRewardLocalNotificationIfPossible("dailyRewardDate_2", 604800f);
 
 		LORVOVIODailyRewardContentContainer.Instance.AllowedNotification();
 	}
