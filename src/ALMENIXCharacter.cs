@@ -239,6 +239,7 @@ public class ALMENIXCharacter : MonoBehaviour
 
 			//Sound
 			DMSoundManager.Instance.PlaySoundTDStep(1F - 0.4F * (this.rotSpeed/MaxRotSpeed) - 0.4F * ALMENIXPlatformContainer.Instance.GetColumnMoveSpeedPercent());
+			DMDailyChallengeManager.Instance.UpdateStep();
 		}
 		else
 		{

@@ -51,6 +51,7 @@ public class ALMENIXCoin : MonoBehaviour
     void OnTriggerEnter(Collider other) {
         if (other.gameObject.layer == 10) {
             DMDataManager.Instance.AddCoin(1);
+            DMDailyChallengeManager.Instance.UpdatePlayCoin(1);
             LORVOVIONaviCoinContainer.Instance.SetCoinCount(DMDataManager.Instance.GetCurrCoin(), 1);
             DMSoundManager.Instance.PlaySoundTDCoin();
             ALMENIXPlatformContainer.Instance.coinAddPS.Play(this.transform.position);

@@ -44,6 +44,7 @@ public class DMDailyChallengeManager : MonoBehaviour
 	private Dictionary<DMChallengeType, int> dicChallengeTypeOngoing = new Dictionary<DMChallengeType, int>(ChallengeTypeCount);
 
     private int currCoinPlayTotal;
+    private int scoreAtPlayBegin;
 
     // PlayerPrefs에 저장 필요한 값들
     private const string strDailyChallengeDate = "daily_c_d";
@@ -56,6 +57,10 @@ public class DMDailyChallengeManager : MonoBehaviour
 
 	public void Create()
 	{
+		arrTodayChallengeType = new DMChallengeType[TodayChallengeCount];
+		LoadChallengeGoals();
+		if (NeedCreateNewChallengesByDate() || NeedCreateNewChallengesBySavedOrder())
+			CreateNewChallenges();
 	}
 
     public void StartHomeBeginState()
@@ -64,12 +69,29 @@ public class DMDailyChallengeManager : MonoBehaviour
 
     public void StartPlayBeginState()
     {
-        
+        currCoinPlayTotal = 0;
+        scoreAtPlayBegin = (int)DMDataManager.Instance.GetCurrentScore();
+        if (DMGameManager.Instance.IsContinue()) SetChallengeOngoingValue(DMChallengeType.ContinueDailyTotal, GetChallengeOngoingValue(DMChallengeType.ContinueDailyTotal) + 1);
     }
 
     public void StartPlayEndState()
     {
-        
+        int score = (int)DMDataManager.Instance.GetCurrentScore();
+        SetChallengeOngoingValue(DMChallengeType.ScoreDailyTotal, GetChallengeOngoingValue(DMChallengeType.ScoreDailyTotal) + score - scoreAtPlayBegin);
+        SetChallengeOngoingValue(DMChallengeType.ScoreDailyBest, Mathf.Max(GetChallengeOngoingValue(DMChallengeType.ScoreDailyBest), score));
+        SetChallengeOngoingValue(DMChallengeType.CoinPlayTotal, GetChallengeOngoingValue(DMChallengeType.CoinPlayTotal) + currCoinPlayTotal);
+        PlayerPrefs.Save();
+    }
+
+    // Ongoing 상태인 오늘의 도전만 진행값을 저장, 표시하고 목표에 닿으면 성공
+    private void SetChallengeOngoingValue(DMChallengeType challengeType, int value)
+    {
+        if (GetChallengeState(challengeType) != DMChallengeState.Ongoing) return;
+
+        dicChallengeTypeOngoing[challengeType] = value;
+        PlayerPrefs.SetInt(strDailyChallengeOngoingPrefix + challengeType.ToString(), value);
+        LORVOVIODailyChallengeContentContainer.Instance.SetChallengeOngoingValue(challengeType, value, dicChallengeTypeGoal[challengeType]);
+        if (value >= dicChallengeTypeGoal[challengeType]) SetStateSuccess(challengeType);
     }
 
     private bool NeedCreateNewChallengesByDate()
@@ -140,8 +162,6 @@ public class DMDailyChallengeManager : MonoBehaviour
             pool.Remove(challengeType);
             order += ((int)arrTodayChallengeType[i]).ToString();
             if (i < TodayChallengeCount - 1) order += ",";
-
-            SetChallengeState(challengeType, DMChallengeState.Ongoing);
         }
 
         PlayerPrefs.SetString(strDailyChallengeTypeOrder, order);
@@ -235,6 +255,9 @@ public class DMDailyChallengeManager : MonoBehaviour
             PlayerPrefs.SetInt(strDailyChallengeOngoingPrefix + challengeType.ToString(), 0);
         }
         
+        // 목표를 정한 뒤 오늘의 도전을 Ongoing으로
+        foreach (DMChallengeType todayType in arrTodayChallengeType) SetChallengeState(todayType, DMChallengeState.Ongoing);
+
         // 날짜는 맨 뒤에
         PlayerPrefs.SetString(strDailyChallengeDate, DateTime.Today.ToBinary().ToString());
 
@@ -288,9 +311,11 @@ public class DMDailyChallengeManager : MonoBehaviour
 	
 	public void UpdatePlayCoin(int value)
 	{
+		currCoinPlayTotal += value;
 	}
 	
 	public void UpdateStep()
     {
+        SetChallengeOngoingValue(DMChallengeType.StepDailyTotal, GetChallengeOngoingValue(DMChallengeType.StepDailyTotal) + 1);
     }
 }

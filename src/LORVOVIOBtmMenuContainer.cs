@@ -33,6 +33,9 @@ public class LORVOVIOBtmMenuContainer : MonoBehaviour
 
 		this.dailyRewardBtn = transform.Find("Daily Reward Btn").GetComponent<LORVOVIOHomeDailyRewardBtn>();
 		this.dailyRewardBtn.Create();
+
+		this.dailyChallengeBtn = transform.Find("Daily Challenge Btn").GetComponent<LORVOVIODailyChallengeBtn>();
+		this.dailyChallengeBtn.Create();
 	}
 
 	public void Show()

@@ -48,6 +48,7 @@ public class LORVOVIOContainer : MonoBehaviour {
         LORVOVIOSettingsPanel.Instance.Create();
 
         LORVOVIODailyRewardPanel.Instance.Create();
+        LORVOVIODailyChallengePanel.Instance.Create();
 
         LORVOVIOSuddenRewardAdPanel.Instance.Create();
     }
