@@ -85,7 +85,7 @@ public class DMNotificationManager : MonoBehaviour {
 			return;
 		}
 
-		if (!IsTurnOnDailyRewardDelay (saveDateKey)) {
+		if (!IsTurnOnDailyRewardDelay (saveDateKey.Replace ("dailyRewardDate_", "notiTurnDRD_"))) {
 			return;
 		}
 
@@ -96,15 +96,15 @@ public class DMNotificationManager : MonoBehaviour {
 			return;
 		}
 
-		NPBinding.NotificationService.CancelLocalNotification (saveDateKey);
+		CancelLocalNotification (saveDateKey);
 
 		System.DateTime invokeTime = System.DateTime.Now.AddSeconds (leftTime);
-		CreateDailyRewardNotification (invokeTime, I2.Loc.ScriptLocalization.Daily_Reward_Noti_Title, I2.Loc.ScriptLocalization.Daily_Reward_Noti_Body, 
-			eNotificationRepeatInterval.NONE);
+		PlayerPrefs.SetString ("notiId_" + saveDateKey, CreateDailyRewardNotification (invokeTime, I2.Loc.ScriptLocalization.Daily_Reward_Noti_Title, I2.Loc.ScriptLocalization.Daily_Reward_Noti_Body, 
+			eNotificationRepeatInterval.NONE));
 	}
 
 	public void CancelLocalNotification (string saveDateKey) {
-		NPBinding.NotificationService.CancelLocalNotification (saveDateKey);
+		NPBinding.NotificationService.CancelLocalNotification (PlayerPrefs.GetString ("notiId_" + saveDateKey));
 	}
 
 	public void SetTurnDailyRewardDelay(string saveTurnKey, bool isOn) {
@@ -185,7 +185,7 @@ public class DMNotificationManager : MonoBehaviour {
 	@Item - CreateLocalNotification(Hour)
 
 	***/
-	public void CreateDailyRewardNotification (System.DateTime fireDate, string alertTitle, string alertBody,
+	public string CreateDailyRewardNotification (System.DateTime fireDate, string alertTitle, string alertBody,
 		eNotificationRepeatInterval repeatInterval = eNotificationRepeatInterval.NONE) {
 
 		CrossPlatformNotification.iOSSpecificProperties iOSProperties 	= new CrossPlatformNotification.iOSSpecificProperties();
@@ -204,6 +204,6 @@ public class DMNotificationManager : MonoBehaviour {
 		newNotification.iOSProperties 											= iOSProperties;
 		newNotification.AndroidProperties 										= selfProperties;
 
-		NPBinding.NotificationService.ScheduleLocalNotification(newNotification);
+		return NPBinding.NotificationService.ScheduleLocalNotification(newNotification);
 	}
 }

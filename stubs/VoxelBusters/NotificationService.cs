@@ -46,7 +46,6 @@ namespace VoxelBusters.NativePlugins
 
 		// Scheduled notifications by id.
 		readonly Dictionary<string, CrossPlatformNotification>			scheduled	= new Dictionary<string, CrossPlatformNotification>();
-		int																lastId;
 
 		static NotificationService()
 		{
@@ -65,7 +64,7 @@ namespace VoxelBusters.NativePlugins
 
 		public string ScheduleLocalNotification(CrossPlatformNotification notification)
 		{
-			string id = "notification-" + (++lastId);
+			string id = Guid.NewGuid().ToString();
 			scheduled[id] = notification;
 			Stubs.Report.Line("notification", "scheduled " + notification);
 			return id;
