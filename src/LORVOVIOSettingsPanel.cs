@@ -37,6 +37,12 @@ public class LORVOVIOSettingsPanel : LORVOVIOScenePanel
 		base.Show();
 
 		LORVOVIONaviContainer.Instance.ShowBackBtn();
+
+		// Opened from a run (the play panel is hidden under it): the run waits, paused, until it is resumed.
+		if (DMGameManager.Instance.currGameState == DMGameState.Play && Time.timeScale > 0.0f)
+		{
+			DMGameManager.Instance.PausePlayState(true);
+		}
 	}
 
 	void Update()
