@@ -65,10 +65,7 @@ namespace AppAdvisory.VSGIF
 			gif.savedFile = name + ".gif";
 			if (gif.imageGIF != null)
 			{
-				int w = Mathf.Max(1, gif.gifSettings.width);
-				Sprite sprite = Sprite.Create(new Texture2D(w, w), new Rect(0, 0, w, w), new Vector2(0.5f, 0.5f));
-				sprite.name = name;
-				gif.imageGIF.sprite = sprite;
+				gif.imageGIF.sprite = new Sprite { texture = new Texture2D(), name = name };
 			}
 		}
 

@@ -40,10 +40,6 @@ namespace UnityEngine
 		internal Texture2D()
 		{
 		}
-
-		public Texture2D(int width, int height)
-		{
-		}
 	}
 
 	public class Sprite : Object
@@ -52,11 +48,6 @@ namespace UnityEngine
 
 		internal Sprite()
 		{
-		}
-
-		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
-		{
-			return new Sprite { texture = texture };
 		}
 	}
 

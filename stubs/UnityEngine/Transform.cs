@@ -68,11 +68,6 @@ namespace UnityEngine
 
 		public Transform parent { get { return parentT; } set { SetParent(value, true); } }
 
-		public void SetParent(Transform p)
-		{
-			SetParent(p, true);
-		}
-
 		public void SetParent(Transform p, bool worldPositionStays)
 		{
 			if (p == (object)parentT)
@@ -148,7 +143,7 @@ namespace UnityEngine
 		}
 	}
 
-	// anchoredPosition is the local x/y (anchors taken at the parent's centre); rect is centred on the pivot.
+	// anchoredPosition is the local x/y (anchors taken at the parent's centre); rect has the size (sizeDelta).
 	public class RectTransform : Transform
 	{
 		public Vector2 sizeDelta;
@@ -159,6 +154,6 @@ namespace UnityEngine
 			set { localPosition = new Vector3(value.x, value.y, localPosition.z); }
 		}
 
-		public Rect rect { get { return new Rect(-sizeDelta.x / 2, -sizeDelta.y / 2, sizeDelta.x, sizeDelta.y); } }
+		public Rect rect { get { return new Rect { width = sizeDelta.x, height = sizeDelta.y }; } }
 	}
 }
