@@ -22,7 +22,6 @@ public class DMDataManager : MonoBehaviour
 	private int currCoin;
 	private long currentScore;
 	private long bestScore;
-	private int scoreRankingAllTime;
 	private bool hasBuyIAPNOADS;
 	private string firstItemCharacter;
 
@@ -55,7 +54,6 @@ public class DMDataManager : MonoBehaviour
 
 		currCoin = PlayerPrefs.GetInt(strCoin, 0);
 		bestScore = PlayerPrefs.GetInt(strBestScore, 0);
-		scoreRankingAllTime = PlayerPrefs.GetInt(strScoreRankingAllTime, 0);
 		playCountAllTime = PlayerPrefs.GetInt(strPlayCountAllTime, 0);
 		soundVolume = PlayerPrefs.GetFloat(strSoundVolume, 1.0f);
 		hasBuyIAPNOADS = PlayerPrefs.GetInt(strIAPNoADs, 0) == 1;
@@ -128,8 +126,7 @@ public class DMDataManager : MonoBehaviour
 
 	public void SetScoreRankingAllTime(int rank)
 	{
-		scoreRankingAllTime = rank;
-		PlayerPrefs.SetInt(strScoreRankingAllTime, scoreRankingAllTime);
+		PlayerPrefs.SetInt(strScoreRankingAllTime, rank);
 	}
 #endregion
 

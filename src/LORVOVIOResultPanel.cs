@@ -1,5 +1,3 @@
-using UnityEngine;
-
 public class LORVOVIOResultPanel : LORVOVIOScenePanel
 {
 	protected static LORVOVIOResultPanel instance = null;
