@@ -11,8 +11,7 @@ public class ContinueAdsTests
 	// With seed 0 and no jump the cube hits the first wall; runs until the result shows and has counted the score.
 	static void ToResult()
 	{
-		for (int f = 0; f < 900 && DMGameManager.Instance.currGameState != DMGameState.Result; f++) Engine.Frame();
-		Assert.Equal(DMGameState.Result, DMGameManager.Instance.currGameState);
+		Play.ToResult();
 		Game.Wait(1f);
 	}
 

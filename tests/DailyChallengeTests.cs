@@ -27,12 +27,6 @@ public class DailyChallengeTests
 
 	static bool Locked(int i) { return Game.Find(Item + i + "/Reward Btn/Fg").activeSelf; }
 
-	static void ToResult()
-	{
-		for (int f = 0; f < 900 && DMGameManager.Instance.currGameState != DMGameState.Result; f++) Engine.Frame();
-		Assert.Equal(DMGameState.Result, DMGameManager.Instance.currGameState);
-	}
-
 	[Fact]
 	public void TodaysTwoAreCreatedThenKeptOnASecondStart_ANewDayBringsNewOnes()
 	{
@@ -70,12 +64,12 @@ public class DailyChallengeTests
 		Play.Click(Play.PlayBtn);
 		Game.Wait(6.7f);
 		Game.Hold(0.3f);
-		ToResult();
+		Play.ToResult();
 		Assert.Equal("11 / ", Play.Text(Item + "0/Progress/Ongoing Value"));
 		Assert.True(Locked(1));
 
 		Play.Click(Cont + "Reward Video Btn");
-		ToResult();
+		Play.ToResult();
 		Play.Click(Cont + "Close Btn");
 		Game.Wait(2f);
 		Play.Click("Canvas/Sudden Reward Ad Panel/Close Btn");

@@ -31,6 +31,13 @@ public static class Play
 		return Report.Lines.Any(l => l.Contains(line));
 	}
 
+	// Frames until the result shows (a run ends ~10 s after Play when the cube does not jump).
+	public static void ToResult()
+	{
+		for (int f = 0; f < 900 && DMGameManager.Instance.currGameState != DMGameState.Result; f++) Engine.Frame();
+		Assert.Equal(DMGameState.Result, DMGameManager.Instance.currGameState);
+	}
+
 	public static void Click(string path)
 	{
 		Assert.Null(Game.Click(path));
