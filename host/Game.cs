@@ -40,6 +40,10 @@ public static class Game
 		{
 			return path + " is not active";
 		}
+		if (Blocked())
+		{
+			return path + " is covered by the screen block";
+		}
 		Button button = go.GetComponent<Button>();
 		if (button == null)
 		{
@@ -73,11 +77,22 @@ public static class Game
 		{
 			return "the play screen is not shown";
 		}
+		if (Blocked())
+		{
+			return "the play screen is covered by the screen block";
+		}
 		PointerEventData data = new PointerEventData(EventSystem.current);
 		screen.GetComponent<IPointerDownHandler>().OnPointerDown(data);
 		Engine.Advance(seconds);
 		screen.GetComponent<IPointerUpHandler>().OnPointerUp(data);
 		return null;
+	}
+
+	// The Screen Block Btn, shown over every panel while one shows or hides, takes every touch.
+	static bool Blocked()
+	{
+		GameObject block = Find(Scene.UiRoot + "/Screen Block Btn");
+		return block != null && block.activeInHierarchy;
 	}
 
 	// The device's back key, for one frame.

@@ -93,6 +93,7 @@ public class DailyChallengeTests
 		Play.Start([Today, "daily_c_to\tstring\t4,5", "coin\tint\t10", .. Challenge("StepDailyTotal", 1, 500, 500), .. Challenge("PortalDailyTotal", 0, 5, 0)]);
 		Assert.True(Game.Find(Btn + "/Noti Icon").activeSelf);
 		Play.Click(Btn);
+		Game.Wait(1f);
 
 		Play.Click(Item + "1/Reward Btn");
 		Assert.Equal(10, DMDataManager.Instance.GetCurrCoin());

@@ -48,10 +48,15 @@ public class PlayRunTests
 		Assert.Contains("coin\tint\t1", File.ReadAllLines(prefs));
 
 		// A second run without a jump: score 0, the best kept, no best sound, the play count reported
+		// (Play while the offer closes is covered by the screen block; once it has closed, the run starts.)
 		Play.Click("Canvas/Sudden Reward Ad Panel/Close Btn");
-		Game.Wait(1f);
+		Assert.Equal(Play.PlayBtn + " is covered by the screen block", Game.Click(Play.PlayBtn));
+		Assert.Equal(DMGameState.Home, DMGameManager.Instance.currGameState);
+		Game.Wait(0.5f);
 		Play.Click(Play.PlayBtn);
-		Game.Wait(11f);
+		Game.Wait(2f);
+		Assert.Contains("panels: Play Panel\n", Game.Show());
+		Game.Wait(9f);
 		Assert.Equal(DMGameState.Result, DMGameManager.Instance.currGameState);
 		Assert.Equal("0", Play.Text(ResultScore));
 		Assert.False(DMDataManager.Instance.isLastPlayScoreBest);
