@@ -71,9 +71,8 @@ public static class Game
 	// Presses the play screen for that long, then releases it.
 	public static string Hold(float seconds)
 	{
-		GameObject screen = Engine.Roots().SelectMany(r => Under(r.transform))
-			.Select(t => t.gameObject).FirstOrDefault(g => g.GetComponent<LORVOVIOPlayScreenBtn>() != null);
-		if (screen == null || !screen.activeInHierarchy)
+		LORVOVIOPlayScreenBtn screen = LORVOVIOPlayScreenBtn.Instance;
+		if (screen == null || !screen.gameObject.activeInHierarchy)
 		{
 			return "the play screen is not shown";
 		}
@@ -82,17 +81,16 @@ public static class Game
 			return "the play screen is covered by the screen block";
 		}
 		PointerEventData data = new PointerEventData(EventSystem.current);
-		screen.GetComponent<IPointerDownHandler>().OnPointerDown(data);
+		screen.OnPointerDown(data);
 		Engine.Advance(seconds);
-		screen.GetComponent<IPointerUpHandler>().OnPointerUp(data);
+		screen.OnPointerUp(data);
 		return null;
 	}
 
 	// The Screen Block Btn, shown over every panel while one shows or hides, takes every touch.
 	static bool Blocked()
 	{
-		GameObject block = Find(Scene.UiRoot + "/Screen Block Btn");
-		return block != null && block.activeInHierarchy;
+		return LORVOVIOScreenBlockBtn.Instance != null && LORVOVIOScreenBlockBtn.Instance.gameObject.activeInHierarchy;
 	}
 
 	// The device's back key, for one frame.
