@@ -170,7 +170,7 @@ public class DMGameManager : MonoBehaviour
 #region BackButton / Game Pause Handle ---------------------------------
 	void OnApplicationPause(bool pauseStatus) 
 	{
-		if(pauseStatus && Instance.currGameState == DMGameState.Play) 
+		if(pauseStatus && Instance.currGameState == DMGameState.Play && Time.timeScale > 0.0f) 
 		{
 			PausePlayState(true);
 		}

@@ -91,6 +91,13 @@ public class PlayRunTests
 		Play.Click(PauseUi + "/Resume Btn");
 		Assert.False(Active(PauseUi));
 		Assert.Equal(1f, Time.timeScale);
+
+		// Paused by the back key, then the app leaves and comes back: Resume still restarts the run.
+		Game.Key("escape");
+		Game.Pause();
+		Game.Resume();
+		Play.Click(PauseUi + "/Resume Btn");
+		Assert.Equal(1f, Time.timeScale);
 		Game.Wait(3f);
 		Assert.NotEqual(DMGameState.Play, DMGameManager.Instance.currGameState);
 	}
