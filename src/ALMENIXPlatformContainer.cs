@@ -124,6 +124,8 @@ public class ALMENIXPlatformContainer : MonoBehaviour
     }
 
     public void StartPlayDeadBeginState() {
+        LeanTween.cancel(this.gameObject);
+
         LeanTween.value(this.gameObject, columnMoveSpeed, 0, DMGameManager.Instance.GetGameStateFinishDuration(DMGameState.PlayDeadBegin)).
             setEase(LeanTweenType.easeInCirc).
             setOnUpdate((float value) => {

@@ -156,7 +156,7 @@ public class DMAnalyticsFirebase : DMAnalytics
         Firebase.Analytics.FirebaseAnalytics.LogEvent("Ad",
             new Firebase.Analytics.Parameter("AdType", "Badge"),
             new Firebase.Analytics.Parameter("EventType", "Show"),
-            new Firebase.Analytics.Parameter("AdNetwork", "adName"),
+            new Firebase.Analytics.Parameter("AdNetwork", adName),
             new Firebase.Analytics.Parameter("Scene", sceneName));
     }
     
@@ -168,7 +168,7 @@ public class DMAnalyticsFirebase : DMAnalytics
         Firebase.Analytics.FirebaseAnalytics.LogEvent("Ad",
             new Firebase.Analytics.Parameter("AdType", "Badge"),
             new Firebase.Analytics.Parameter("EventType", "Click"),
-            new Firebase.Analytics.Parameter("AdNetwork", "adName"),
+            new Firebase.Analytics.Parameter("AdNetwork", adName),
             new Firebase.Analytics.Parameter("Scene", sceneName));
     }
 

@@ -269,6 +269,10 @@ public class DMGameServiceManager : MonoBehaviour {
 			if (!string.IsNullOrEmpty(error)) {
 				UnityEngine.Debug.Log ("@DMONGS - SubmitAchievementItem - status : " + status + ", error : " + error);
 			}
+
+			if (status && progressPercentage >= 100d) {
+				LoadAchievements ();
+			}
 		});
 	}
 
