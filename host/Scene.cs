@@ -334,7 +334,7 @@ public static class Scene
 
 		Transform challenge = Panel<LORVOVIODailyChallengePanel>(c, "Daily Challenge Panel", true);
 		Transform list = Go(challenge, "Content Container").transform;
-		for (int i = 0; i < 2; i++)
+		for (int i = 0; i < DMDailyChallengeManager.TodayChallengeCount; i++)
 		{
 			Transform item = Go(list, "Challenge Item " + i).transform;
 			Txt(item, "Desc");

@@ -109,7 +109,7 @@ public class ALMENIXCharacter : MonoBehaviour
 		this.vec3JumpBarEndWorldPos.y = ALMENIXJumpDistanceBar.MinBottomPosY;
 
 		this.rotSpeed = 0F;
-		this.speedLeanTweenUniqueId = LeanTween.value(this.gameObject, 0F, MaxRotSpeed, 2F).setEase(LeanTweenType.easeInCirc).setOnUpdate((float value) => { this.rotSpeed = value; }).uniqueId;
+		this.speedLeanTweenUniqueId = LeanTween.value(this.gameObject, 0F, MaxRotSpeed, RotSpeedUpDuration).setEase(LeanTweenType.easeInCirc).setOnUpdate((float value) => { this.rotSpeed = value; }).uniqueId;
 	}
 
 	public void StartPlayDeadBeginState()
@@ -146,7 +146,7 @@ public class ALMENIXCharacter : MonoBehaviour
 		//Calc - Jump Up
 		if(this.jumpDistance < 1F)
 			this.jumpDistance = 1F;
-		float jumpReadyPercent = this.jumpDistance / 12F;
+		float jumpReadyPercent = this.jumpDistance / ALMENIXContainer.MaxJumpDistance;
 		float currJumpUpSpeed = Mathf.Lerp(MinJumpUpSpeed, MaxJumpUpSpeed, jumpReadyPercent);
 		this.jumpUpDuration = this.jumpDistance / currJumpUpSpeed;
 		this.jumpDownDuration = this.jumpDistance / Mathf.Lerp(MinJumpDownSpeed, MaxJumpDownSpeed, jumpReadyPercent);
@@ -154,7 +154,7 @@ public class ALMENIXCharacter : MonoBehaviour
 		this.jumpBarAngleSpeed = UnityEngine.Random.Range(MinJumpBarAngleSpeed, MaxJumpBarAngleSpeed);
 		this.jumpBarAngleSpeed *= Mathf.Lerp(LowJumpBarAngleSpeedMultiply, 1F, jumpReadyPercent);
 
-		this.jumpBarDuration = this.jumpUpDuration * currJumpUpSpeed / 12F;
+		this.jumpBarDuration = this.jumpUpDuration * currJumpUpSpeed / ALMENIXContainer.MaxJumpDistance;
 
 		this.vec3JumpBarStartWorldPos.x = this.vec3Pos.x;
 		this.vec3JumpBarStartWorldPos.y = this.vec3Pos.y;
@@ -166,7 +166,7 @@ public class ALMENIXCharacter : MonoBehaviour
 		ALMENIXUserContainer.Instance.footprint.SetParentCharacter();
 
 		//Rotation
-		int rotCount = (int)(this.jumpDistance / 1F);
+		int rotCount = (int)(this.jumpDistance / ALMENIXContainer.BlockSize);
 		if(rotCount < 1)
 			rotCount = 1;
 		LeanTween.value(this.gameObject, this.vec3LocalEulerAngles.z, (this.vec3LocalEulerAngles.z + (rotCount * 90F)), this.jumpUpDuration + this.jumpDownDuration).setEase(LeanTweenType.easeInQuad).setOnUpdate((float value) => { this.vec3LocalEulerAngles.z = value; transform.localEulerAngles = this.vec3LocalEulerAngles; });
@@ -203,7 +203,7 @@ public class ALMENIXCharacter : MonoBehaviour
 		if(!LORVOVIOPlayScreenBtn.Instance.isPointerDown)
 			return;
 
-		if(this.jumpDistance >= 12F)
+		if(this.jumpDistance >= ALMENIXContainer.MaxJumpDistance)
 			return;
 
 		//Start jump bar
@@ -213,11 +213,11 @@ public class ALMENIXCharacter : MonoBehaviour
 		}
 
 		this.jumpDistance += JumpDistAddSpeed * Time.deltaTime;
-		if(this.jumpDistance > 12F)
-			this.jumpDistance = 12F;
+		if(this.jumpDistance > ALMENIXContainer.MaxJumpDistance)
+			this.jumpDistance = ALMENIXContainer.MaxJumpDistance;
 
 		//Skybox
-		ALMENIXSkybox.Instance.SetReversalPercent(this.jumpDistance / 12F);
+		ALMENIXSkybox.Instance.SetReversalPercent(this.jumpDistance / ALMENIXContainer.MaxJumpDistance);
 	}
 
 	private void UpdatePlayRun()
@@ -271,7 +271,7 @@ public class ALMENIXCharacter : MonoBehaviour
 			float barMoveCoeff = (jumpTimePercent * 2);
 			if(barMoveCoeff > 1F)
 				barMoveCoeff = 2F - barMoveCoeff;
-			barMoveCoeff *= 5F * (this.jumpDistance / 12F);
+			barMoveCoeff *= 5F * (this.jumpDistance / ALMENIXContainer.MaxJumpDistance);
 
 			this.vec3JumpBarStartWorldPos.x = this.vec3Pos.x;
 			this.vec3JumpBarStartWorldPos.y = this.vec3Pos.y;
@@ -282,7 +282,7 @@ public class ALMENIXCharacter : MonoBehaviour
 			this.vec3JumpBarEndRelativePos.y = this.vec3JumpBarEndWorldPos.y - this.vec3Pos.y;
 
 			//Skybox
-			ALMENIXSkybox.Instance.SetReversalPercent(((this.jumpDistance - this.vec3Pos.y)/ 12F));
+			ALMENIXSkybox.Instance.SetReversalPercent(((this.jumpDistance - this.vec3Pos.y)/ ALMENIXContainer.MaxJumpDistance));
 		}
 		else
 		{
@@ -347,7 +347,7 @@ public class ALMENIXCharacter : MonoBehaviour
 				//Calc
 				LeanTween.cancel(this.gameObject, this.speedLeanTweenUniqueId);
 				this.rotSpeed = 270F;
-				this.speedLeanTweenUniqueId = LeanTween.value(this.gameObject, this.rotSpeed, MaxRotSpeed, 2F * (MaxRotSpeed - this.rotSpeed)/MaxRotSpeed).setEase(LeanTweenType.easeInCirc).setOnUpdate((float value) => { this.rotSpeed = value; }).uniqueId;
+				this.speedLeanTweenUniqueId = LeanTween.value(this.gameObject, this.rotSpeed, MaxRotSpeed, RotSpeedUpDuration * (MaxRotSpeed - this.rotSpeed)/MaxRotSpeed).setEase(LeanTweenType.easeInCirc).setOnUpdate((float value) => { this.rotSpeed = value; }).uniqueId;
 			}
 		}
 

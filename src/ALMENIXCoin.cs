@@ -49,7 +49,7 @@ public class ALMENIXCoin : MonoBehaviour
     }
 
     void OnTriggerEnter(Collider other) {
-        if (other.gameObject.layer == 10) {
+        if (other.gameObject.layer == DMGameManager.LayerCharacter) {
             DMDataManager.Instance.AddCoin(1);
             DMDailyChallengeManager.Instance.UpdatePlayCoin(1);
             LORVOVIONaviCoinContainer.Instance.SetCoinCount(DMDataManager.Instance.GetCurrCoin(), 1);

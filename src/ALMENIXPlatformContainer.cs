@@ -61,7 +61,7 @@ public class ALMENIXPlatformContainer : MonoBehaviour
             platfromColumn.Create(platfromBrickPrefab, platfromBrickTopPrefab);
             lPlatformColumn.Add(platfromColumn);
             
-            posX += 2;
+            posX += ALMENIXPlatformBrick.TileSize;
         }
 
         obstacleContainer = this.transform.Find("Obstacle Container").GetComponent<ALMENIXObstacleContainer>();
@@ -86,13 +86,13 @@ public class ALMENIXPlatformContainer : MonoBehaviour
         int offset = 0;
 
         for (int i = leftmostColIndex; i < PlatformColumnCount; i++) {
-            lPlatformColumn[i].SetLocalPosX(posX + offset * 2);
+            lPlatformColumn[i].SetLocalPosX(posX + offset * ALMENIXPlatformBrick.TileSize);
 
             offset++;
         }
 
         for (int i = 0; i < leftmostColIndex; i++) {
-            lPlatformColumn[i].SetLocalPosX(posX + offset * 2);
+            lPlatformColumn[i].SetLocalPosX(posX + offset * ALMENIXPlatformBrick.TileSize);
 
             offset++;
         }
@@ -159,12 +159,12 @@ public class ALMENIXPlatformContainer : MonoBehaviour
         float posX = lPlatformColumn[leftmostColIndex].GetLocalPosX() - columnMoveSpeed * Time.deltaTime;
         for (int i = leftmostColIndex; i < lPlatformColumn.Count; i++) {
             lPlatformColumn[i].SetLocalPosX(posX);
-            posX += 2;
+            posX += ALMENIXPlatformBrick.TileSize;
         }
 
         for (int i = 0; i < leftmostColIndex; i++) {
             lPlatformColumn[i].SetLocalPosX(posX);
-            posX += 2;
+            posX += ALMENIXPlatformBrick.TileSize;
         }
     }
 
@@ -184,7 +184,7 @@ public class ALMENIXPlatformContainer : MonoBehaviour
         lPlatformColumn[leftmostColIndex].SetColor(currColor);
         
         //  맨 뒤로 이동시킴
-        float posX = lPlatformColumn[rightmostColIndex].GetLocalPosX() + 2;
+        float posX = lPlatformColumn[rightmostColIndex].GetLocalPosX() + ALMENIXPlatformBrick.TileSize;
         lPlatformColumn[leftmostColIndex].MoveRightMost(posX);
 
         rightmostColIndex = leftmostColIndex;

@@ -303,7 +303,7 @@ public class DMDailyChallengeManager : MonoBehaviour
 	private void SetStateSuccess(DMChallengeType challengeTypeIndex)
 	{
 		dicChallengeTypeState[challengeTypeIndex] = DMChallengeState.Success;
-		PlayerPrefs.SetInt(strDailyChallengeStatePrefix + challengeTypeIndex.ToString(), 1);
+		PlayerPrefs.SetInt(strDailyChallengeStatePrefix + challengeTypeIndex.ToString(), (int)DMChallengeState.Success);
 		LORVOVIODailyChallengeContentContainer.Instance.SetChallengeState(challengeTypeIndex, DMChallengeState.Success);
 
         DMAnalyticsManager.Instance.Progress(DMAnalyticsProgressStatus.Complete, challengeTypeIndex, bestScoreUserLevel, playCountUserLevel, 100);

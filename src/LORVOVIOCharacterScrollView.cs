@@ -39,7 +39,7 @@ public class LORVOVIOCharacterScrollView : MonoBehaviour
 		Transform contentTrans = this.transform.Find ("Viewport").Find ("Content");
 		GridLayoutGroup gridLayoutGroup = contentTrans.GetComponent<GridLayoutGroup>();
 		
-		float contentWidth = 1920f * Screen.width / Screen.height * 0.9f;
+		float contentWidth = DMGameManager.ScreenHeight * Screen.width / Screen.height * 0.9f;
 		
 		if(contentWidth < 1152f)
 		{

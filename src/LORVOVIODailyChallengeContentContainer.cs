@@ -12,9 +12,9 @@ public class LORVOVIODailyChallengeContentContainer : MonoBehaviour {
     }
 
     // *********** For Daily Challenge Items ***********
-    private LORVOVIODailyChallengeContentItem[] arrContentItem = new LORVOVIODailyChallengeContentItem[2];
+    private LORVOVIODailyChallengeContentItem[] arrContentItem = new LORVOVIODailyChallengeContentItem[DMDailyChallengeManager.TodayChallengeCount];
 
-    private Dictionary<DMChallengeType, LORVOVIODailyChallengeContentItem> dicChallengeTypeItem = new Dictionary<DMChallengeType, LORVOVIODailyChallengeContentItem>(2);   
+    private Dictionary<DMChallengeType, LORVOVIODailyChallengeContentItem> dicChallengeTypeItem = new Dictionary<DMChallengeType, LORVOVIODailyChallengeContentItem>(DMDailyChallengeManager.TodayChallengeCount);   
     // *********** For Daily Challenge Items ***********
 
     private void Awake() {

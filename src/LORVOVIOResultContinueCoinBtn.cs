@@ -24,7 +24,7 @@ public class LORVOVIOResultContinueCoinBtn : MonoBehaviour
 		float duration = 0.3f;
 		LeanTween.value(gameObject, 0.0f, 1.0f, duration).setDelay(delay).setOnUpdate((float value) => { canvasGroup.alpha = value; });
 
-		if (DMGameManager.Instance.continueCount < 3)
+		if (DMGameManager.Instance.continueCount < DMGameManager.MaxContinueCount)
         {
 			fgGameObj.SetActive(false);
 		}

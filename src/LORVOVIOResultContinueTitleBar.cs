@@ -11,7 +11,7 @@ public class LORVOVIOResultContinueTitleBar : MonoBehaviour
 		Transform tf = leftTf.transform.Find("Max");
 		Text text = tf.GetComponent<Text>();
 
-		text.text = 3.ToString();
+		text.text = DMGameManager.MaxContinueCount.ToString();
 
 		tf = leftTf.transform.Find("Curr");
 		currContinueCountText = tf.GetComponent<Text>();

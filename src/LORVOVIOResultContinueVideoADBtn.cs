@@ -26,7 +26,7 @@ public class LORVOVIOResultContinueVideoADBtn : MonoBehaviour
 		float duration = 0.3f;
 		LeanTween.value(gameObject, 0.0f, 1.0f, duration).setDelay(delay).setOnUpdate((float value) => { canvasGroup.alpha = value; });
 
-		if (DMGameManager.Instance.rewardVideoContinueCount < 2 && DMGameManager.Instance.continueCount < 3)
+		if (DMGameManager.Instance.rewardVideoContinueCount < DMGameManager.MaxRewardVideoContinueCount && DMGameManager.Instance.continueCount < DMGameManager.MaxContinueCount)
         {
 			StartCoroutine("EnuCheckHasVideo", 0);
 		}
@@ -55,7 +55,7 @@ public class LORVOVIOResultContinueVideoADBtn : MonoBehaviour
 
 	public void OnClick()
     {
-		if (DMGameManager.Instance.rewardVideoContinueCount >= 2 || !DMADRewardVideoManager.Instance.HasRewardVideo() || fgGameObj.activeSelf)
+		if (DMGameManager.Instance.rewardVideoContinueCount >= DMGameManager.MaxRewardVideoContinueCount || !DMADRewardVideoManager.Instance.HasRewardVideo() || fgGameObj.activeSelf)
 		{
 			DMSoundManager.Instance.PlaySoundUIClickWarning();
 		}
