@@ -370,8 +370,7 @@ public class ALMENIXCharacter : MonoBehaviour
 
 	void OnTriggerEnter(Collider other)
 	{
-		int otherColliderLayer = other.gameObject.layer;
-		switch(otherColliderLayer)
+		switch(other.gameObject.layer)
 		{
 			case (int)kALMENIXLayerMask.Score:
 			{

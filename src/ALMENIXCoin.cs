@@ -37,8 +37,7 @@ public class ALMENIXCoin : MonoBehaviour
     }
 
     void Update() {
-        DMGameState gameState = DMGameManager.Instance.currGameState;
-        switch (gameState) {
+        switch (DMGameManager.Instance.currGameState) {
             case DMGameState.Play:
                 if (this.transform.localScale.x > 0) {
                     vec3EulerAngles.y += Time.deltaTime * EulerAngleSpeed;

@@ -39,7 +39,7 @@ public class LORVOVIODailyChallengeContentItemProgress : MonoBehaviour {
 
     public void SetChallengeOngoingValue( int ongoingValue, int goalValue ) {
         ongoingValueText.text = ongoingValue.ToString() + " / ";
-        barImg.fillAmount = (float)ongoingValue / (float)goalValue;
+        barImg.fillAmount = (float)ongoingValue / goalValue;
     }
 
     public void SetChallengeGoalValue( int value ) {
