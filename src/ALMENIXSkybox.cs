@@ -64,24 +64,24 @@ public class ALMENIXSkybox : MonoBehaviour
     {
         Color randColor = Color.white;
 
-		float value = isTop ? Random.Range(0.5f, 0.6f) : Random.Range(0.9f, 1.0f);
-        float r     = isTop ? Random.Range(0.1f, 0.6f) : Random.Range(0.7f, 1.0f);
-		float b     = isTop ? 0.0f : Random.Range(0.25f, 0.5f);
+		float maxValue    = isTop ? Random.Range(0.5f, 0.6f) : Random.Range(0.9f, 1.0f);
+        float middleValue = isTop ? Random.Range(0.1f, 0.6f) : Random.Range(0.7f, 1.0f);
+		float minValue    = isTop ? 0.0f : Random.Range(0.25f, 0.5f);
 		switch(Random.Range(0,3)){
 		case 0:
-			randColor.r = isTop ? value : value * 0.9f;
-			randColor.g = r;
-			randColor.b = b;
+			randColor.r = isTop ? maxValue : maxValue * 0.9f;
+			randColor.g = middleValue;
+			randColor.b = minValue;
 			break;
 		case 1:
-			randColor.r = r;
-			randColor.g = b;
-			randColor.b = value;
+			randColor.r = middleValue;
+			randColor.g = minValue;
+			randColor.b = maxValue;
 			break;
 		default:
-			randColor.r = b;
-			randColor.g = isTop ? value : value * 0.7f;
-			randColor.b = r;
+			randColor.r = minValue;
+			randColor.g = isTop ? maxValue : maxValue * 0.7f;
+			randColor.b = middleValue;
 			break;
 		}
 

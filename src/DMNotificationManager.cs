@@ -192,17 +192,17 @@ public class DMNotificationManager : MonoBehaviour {
 		iOSProperties.HasAction											= true;
 		iOSProperties.BadgeCount									   += 1;
 
-		CrossPlatformNotification.AndroidSpecificProperties selfProperties 		= new CrossPlatformNotification.AndroidSpecificProperties();
-		selfProperties.ContentTitle 			= selfProperties.TickerText 	= alertTitle;
-		selfProperties.LargeIcon				= "noti_largeIcon";
-		selfProperties.BadgeCount 							   += 1;
+		CrossPlatformNotification.AndroidSpecificProperties androidProperties 		= new CrossPlatformNotification.AndroidSpecificProperties();
+		androidProperties.ContentTitle 			= androidProperties.TickerText 	= alertTitle;
+		androidProperties.LargeIcon				= "noti_largeIcon";
+		androidProperties.BadgeCount 							   += 1;
 
 		CrossPlatformNotification newNotification 						= new CrossPlatformNotification();
 		newNotification.AlertBody												= alertBody;
 		newNotification.FireDate												= fireDate;
 		newNotification.RepeatInterval 											= repeatInterval;
 		newNotification.iOSProperties 											= iOSProperties;
-		newNotification.AndroidProperties 										= selfProperties;
+		newNotification.AndroidProperties 										= androidProperties;
 
 		return NPBinding.NotificationService.ScheduleLocalNotification(newNotification);
 	}

@@ -51,9 +51,9 @@ public class LORVOVIOCharacterScrollView : MonoBehaviour
 		}
 		
 		float spacingWidth = contentWidth / gridLayoutGroup.constraintCount * 0.1f;
-		float arrSize = (contentWidth - spacingWidth * (gridLayoutGroup.constraintCount-1)) / gridLayoutGroup.constraintCount;
+		float cellSize = (contentWidth - spacingWidth * (gridLayoutGroup.constraintCount-1)) / gridLayoutGroup.constraintCount;
 		
-		gridLayoutGroup.cellSize = new Vector2(arrSize, arrSize);
+		gridLayoutGroup.cellSize = new Vector2(cellSize, cellSize);
 		gridLayoutGroup.spacing = new Vector2(spacingWidth, spacingWidth);
 		
 		
